@@ -1,0 +1,9 @@
+namespace iData {
+    public partial class AppShell : Shell
+    {
+        public AppShell()
+        {
+            InitializeComponent();
+        }
+    }
+}
