@@ -5,6 +5,7 @@ using Microsoft.Toolkit.Uwp.Notifications;
 using Microsoft.VisualBasic.FileIO;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
+using Switch = Microsoft.Maui.Controls.Switch;
 
 namespace iData
 {
