@@ -100,11 +100,11 @@ namespace iData
                 case ".xls":
                 case ".xlsx":
                     FileStream stream = new FileStream(workfile.FullPath, FileMode.Open);
-                    XSSFWorkbook wb = new XSSFWorkbook();
+                    IWorkbook wb = new XSSFWorkbook();
                     await Task.Run(async () =>
                     {
                         stream.Position = 0;
-                        wb = new XSSFWorkbook(stream, true);
+                        wb = WorkbookFactory.Create(stream);
                     });
                     ISheet presheet = wb.GetSheetAt(0);
                     rwc = presheet.LastRowNum;
@@ -417,11 +417,11 @@ namespace iData
                 case ".xls":
                 case ".xlsx":
                     FileStream stream = new FileStream(workfile.FullPath, FileMode.Open);
-                    XSSFWorkbook wb = new XSSFWorkbook();
+                    IWorkbook wb = new XSSFWorkbook();
                     await Task.Run(async () =>
                     {
                         stream.Position = 0;
-                        wb = new XSSFWorkbook(stream, true);
+                        wb = WorkbookFactory.Create(stream);
                     });
                     ISheet sheet = wb.GetSheetAt(0);
                     IRow firstrow = sheet.GetRow(0);

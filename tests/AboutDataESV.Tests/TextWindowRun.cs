@@ -17,4 +17,15 @@ public static class TextWindowRun
         TextWindow.Run(iData.MauiProgram.CreateMauiApp());
         return output.ToString();
     }
+
+    // The main page as last written.
+    public static string LastPage(string output) => output[output.LastIndexOf("\nAboutDataMISANO (beta)")..];
+
+    // A new file in a folder of its own; returns its path.
+    public static string NewFile(string name, string content = "")
+    {
+        var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, name);
+        File.WriteAllText(path, content);
+        return path;
+    }
 }
