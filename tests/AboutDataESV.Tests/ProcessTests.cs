@@ -6,7 +6,12 @@ namespace AboutDataESV.Tests;
 
 public class ProcessTests
 {
-    const string People = "Name,Zip Code,Amount,dob,Joined\nAnn,12345-6789,$1500,3/4/1990,7/4/2023\nBob,98765,-20,1/1/2012,12/25/2020\n";
+    internal const string People = "Name,Zip Code,Amount,dob,Joined\nAnn,12345-6789,$1500,3/4/1990,7/4/2023\nBob,98765,-20,1/1/2012,12/25/2020\n";
+
+    // People with the default switches: Postal Code, Date Of Birth and the two Dates.
+    const string Enhanced = "\"Name\",\"Zip Code\",\"Amount\",\"dob\",\"Joined\",\"ZipCode_NormalizeZip_1\",\"dob_Generation_3\",\"dob_USFedHoliday_3\",\"Joined_USFedHoliday_4\"\n"
+        + "\"Ann\",\"12345-6789\",\"$1500\",\"3/4/1990\",\"7/4/2023\",\"12345\",\"Millennials/Generation Y\",\"\",\"Independence Day\"\n"
+        + "\"Bob\",\"98765\",\"-20\",\"1/1/2012\",\"12/25/2020\",\"98765\",\"Zoomers/Generation Z\",\"New Year's Day\",\"Christmas Day\"\n";
     const string Buttons = "[2] Select an Excel or CSV File\n[3] Process (disabled)\n[4] Open New CSV File (disabled)\n[5] Metadata (disabled)\n";
 
     [Fact]
@@ -29,10 +34,7 @@ public class ProcessTests
 
         var page = TextWindowRun.LastPage(TextWindowRun.Type("2", csv, "3"));
 
-        Assert.Equal("\"Name\",\"Zip Code\",\"Amount\",\"dob\",\"Joined\",\"ZipCode_NormalizeZip_1\",\"dob_Generation_3\",\"dob_USFedHoliday_3\",\"Joined_USFedHoliday_4\"\n"
-            + "\"Ann\",\"12345-6789\",\"$1500\",\"3/4/1990\",\"7/4/2023\",\"12345\",\"Millennials/Generation Y\",\"\",\"Independence Day\"\n"
-            + "\"Bob\",\"98765\",\"-20\",\"1/1/2012\",\"12/25/2020\",\"98765\",\"Zoomers/Generation Z\",\"New Year's Day\",\"Christmas Day\"\n",
-            File.ReadAllText(csv.Replace(".csv", "_ldata.csv")));
+        Assert.Equal(Enhanced, File.ReadAllText(csv.Replace(".csv", "_ldata.csv")));
         var report = File.ReadAllText(csv.Replace(".csv", "_ldata.html"));
         Assert.Contains("<tr><td>Name</td><td></td><td></td><td>0</td><td>0</td><td>2</td></tr>", report);
         Assert.Contains("<tr><td>Amount</td><td>1500</td><td>-20</td><td>2</td><td>0</td><td>0</td></tr>", report);
@@ -76,10 +78,7 @@ public class ProcessTests
 
         var page = TextWindowRun.LastPage(TextWindowRun.Type("2", path, "3"));
 
-        Assert.Equal("\"Name\",\"Zip Code\",\"Amount\",\"dob\",\"Joined\",\"ZipCode_NormalizeZip_1\",\"dob_Generation_3\",\"dob_USFedHoliday_3\",\"Joined_USFedHoliday_4\"\n"
-            + "\"Ann\",\"12345-6789\",\"$1500\",\"3/4/1990\",\"7/4/2023\",\"12345\",\"Millennials/Generation Y\",\"\",\"Independence Day\"\n"
-            + "\"Bob\",\"98765\",\"-20\",\"1/1/2012\",\"12/25/2020\",\"98765\",\"Zoomers/Generation Z\",\"New Year's Day\",\"Christmas Day\"\n",
-            File.ReadAllText(Path.ChangeExtension(path, null) + "_ldata.csv"));
+        Assert.Equal(Enhanced, File.ReadAllText(Path.ChangeExtension(path, null) + "_ldata.csv"));
         Assert.Contains("Rows: 2\nFields: 5\nFields Added: 4\n", page);
     }
 }
