@@ -19,3 +19,9 @@ internal class AutoInitialize
         WindowsAppRuntime_EnsureIsLoaded();
     }
 }
+
+internal static class NativeMethods
+{
+    [System.Runtime.InteropServices.DllImport("Microsoft.WindowsAppRuntime.dll", ExactSpelling = true)]
+    internal static extern int WindowsAppRuntime_EnsureIsLoaded();
+}
