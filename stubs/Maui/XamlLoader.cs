@@ -13,19 +13,17 @@ public static class XamlLoader
 {
     static readonly XNamespace x = "http://schemas.microsoft.com/winfx/2009/xaml";
 
+    // The app's XAML by x:Class, read once.
+    static Dictionary<string, (string resource, XElement xml)>? pages;
+
     public static void Load(Element root)
     {
         var app = root.GetType().Assembly;
-        foreach (var resource in app.GetManifestResourceNames().Where(r => r.EndsWith(".xaml")))
-        {
-            var xml = Read(app, resource);
-            if ((string?)xml.Attribute(x + "Class") == root.GetType().FullName)
-            {
-                Fill(root, xml, root, resource);
-                return;
-            }
-        }
-        throw new XamlParseException("No XAML for " + root.GetType().FullName);
+        pages ??= app.GetManifestResourceNames().Where(r => r.EndsWith(".xaml")).Select(r => (resource: r, xml: Read(app, r)))
+            .Where(p => p.xml.Attribute(x + "Class") != null).ToDictionary(p => p.xml.Attribute(x + "Class")!.Value);
+        if (!pages.TryGetValue(root.GetType().FullName!, out var page))
+            throw new XamlParseException("No XAML for " + root.GetType().FullName);
+        Fill(root, page.xml, root, page.resource);
     }
 
     static XElement Read(Assembly app, string resource)
