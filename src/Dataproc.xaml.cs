@@ -138,7 +138,7 @@ namespace iData
             apphdrs = new List<AppHdrsDef>();
             int fidx = 0;
 
-            foreach (string? curr in precols)
+            foreach (string? curr in precols.Take(prehds!.Length))
             {
                 string? coln = prehds[fidx].Replace(" ", "").Trim();
                 if (prehds![fidx].ToLower().Contains("zip"))
@@ -278,7 +278,7 @@ namespace iData
             string newrow = "";
             foreach (string curr in cols!)
             {
-                newrow = newrow + "\"" + curr.Trim() + "\",";
+                newrow = newrow + "\"" + curr.Trim().Replace("\"", "\"\"") + "\",";
             }
             newrow = newrow.Remove(newrow.Length - 1);
             foreach (AppHdrsDef curr in apphdrs)
@@ -287,7 +287,7 @@ namespace iData
                 {
                     if (firstline)
                     {
-                        newrow = newrow + ",\"" + curr.hdr + "\"";
+                        newrow = newrow + ",\"" + curr.hdr!.Replace("\"", "\"\"") + "\"";
                     }
                     else
                     {
@@ -314,7 +314,7 @@ namespace iData
                                         }
                                         else if (curr.func == "zip")
                                         {
-                                            newrow += NormalizeZip(cols[curr.colidx]);
+                                            newrow += NormalizeZip(cols[curr.colidx]).Replace("\"", "\"\"");
                                         }
                                     }
                                 }

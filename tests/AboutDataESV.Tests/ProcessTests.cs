@@ -59,6 +59,17 @@ public class ProcessTests
         Assert.Contains("Fields Added: 3\n", page);
     }
 
+    [Fact]
+    public void QuotesAreDoubledAndFieldsPastTheHeaderDoNotStopSampling()
+    {
+        var csv = TextWindowRun.NewFile("notes.csv", "Note,Cost \"usd\"\n\"said \"\"hi\"\"\",12,extra\n");
+
+        TextWindowRun.Type("2", csv, "6", "3");
+
+        Assert.Equal("\"Note\",\"Cost \"\"usd\"\"\",\"Cost\"\"usd\"\"_NumberCategory_1\"\n\"said \"\"hi\"\"\",\"12\",\"extra\",\"0 to 100\"\n",
+            File.ReadAllText(csv.Replace(".csv", "_ldata.csv")));
+    }
+
     [Theory]
     [InlineData("book.xlsx")]
     [InlineData("book.xls")]
