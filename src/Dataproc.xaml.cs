@@ -76,7 +76,7 @@ namespace iData
 
             metacol = new List<Coln>();
 
-            ext = workfile.FileName.Substring(workfile.FileName.LastIndexOf("."));
+            ext = workfile.FileName.Substring(workfile.FileName.LastIndexOf(".")).ToLower();
             lRes.Text = "Sampling... ";
             switch (ext)
             {

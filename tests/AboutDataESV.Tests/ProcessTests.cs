@@ -72,7 +72,7 @@ public class ProcessTests
 
     [Theory]
     [InlineData("book.xlsx")]
-    [InlineData("book.xls")]
+    [InlineData("book.XLS")]
     public void ExcelFilesProcessLikeCsv(string name)
     {
         var path = TextWindowRun.NewFile(name);
@@ -89,7 +89,7 @@ public class ProcessTests
 
         var page = TextWindowRun.LastPage(TextWindowRun.Type("2", path, "3"));
 
-        Assert.Equal(Enhanced, File.ReadAllText(Path.ChangeExtension(path, null) + "_ldata.csv"));
+        Assert.Equal(Enhanced, File.ReadAllText(Directory.GetFiles(Path.GetDirectoryName(path)!, "*_ldata.csv").Single()));
         Assert.Contains("Rows: 2\nFields: 5\nFields Added: 4\n", page);
     }
 }
