@@ -1,7 +1,7 @@
 namespace iData {
     public partial class App : Application
     {
-        public static Dataproc const_dataproc;
+        public static Dataproc dataproc;
         public App()
         {
             InitializeComponent();

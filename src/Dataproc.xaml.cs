@@ -335,7 +335,7 @@ namespace iData
 
         private void abt(object sender, EventArgs e)
         {
-            App.const_dataproc = this;
+            App.dataproc = this;
             Application.Current!.MainPage = new InfoSettings();
             NetworkInterface.GetAllNetworkInterfaces();
         }

@@ -15,7 +15,7 @@ public partial class InfoSettings : ContentPage
 
 	private void cls(object sender, EventArgs e)
 	{
-        Application.Current!.MainPage = App.const_dataproc;
+        Application.Current!.MainPage = App.dataproc;
     }
 	
 	private async void visit(object sender, EventArgs e)
