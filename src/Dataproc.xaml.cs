@@ -226,11 +226,11 @@ namespace iData
                     {
                         if (decimal.TryParse(cols![i]!.Replace("$", ""), out decimal dcurr) || long.TryParse(cols![i]!.Replace("$", ""), out long lcurr))
                         {
-                            if (metacol[i].hi == null || Convert.ToDecimal(dcurr) > Convert.ToDecimal(metacol[i].hi))
+                            if (metacol[i].hi == null || dcurr > Convert.ToDecimal(metacol[i].hi))
                             {
                                 metacol[i].hi = dcurr.ToString();
                             }
-                            if (metacol[i].low == null || Convert.ToDecimal(dcurr) < Convert.ToDecimal(metacol[i].low))
+                            if (metacol[i].low == null || dcurr < Convert.ToDecimal(metacol[i].low))
                             {
                                 metacol[i].low = dcurr.ToString();
                             }
@@ -242,11 +242,11 @@ namespace iData
                             {
                                 try
                                 {
-                                    if (Convert.ToDateTime(dt) > Convert.ToDateTime(metacol[i].hi))
+                                    if (dt > Convert.ToDateTime(metacol[i].hi))
                                     {
                                         metacol[i].hi = dt.ToShortDateString();
                                     }
-                                    if (metacol[i].low == null || Convert.ToDateTime(dt) < Convert.ToDateTime(metacol[i].low))
+                                    if (metacol[i].low == null || dt < Convert.ToDateTime(metacol[i].low))
                                     {
                                         metacol[i].low = dt.ToShortDateString();
                                     }
@@ -426,14 +426,10 @@ namespace iData
                     ISheet sheet = wb.GetSheetAt(0);
                     IRow firstrow = sheet.GetRow(0);
                     string?[]? firstcols = RowToString(firstrow);
-                    IRow secondrow = sheet.GetRow(1);
-                    string?[]? secondcols = RowToString(secondrow);
                     bool firstline2 = true;
                     
                     {
-                        string[]? hdr_cols = firstcols;
-
-                        if (hdr_cols == null)
+                        if (firstcols == null)
                         {
                             lRes.Text = "No Headers?";
                             break;
